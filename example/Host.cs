@@ -160,7 +160,7 @@ public class Host
             {
                 UIButton button = (UIButton)field.GetValue(script);
                 if (button != null && !button.hidden)
-                    shown += "button " + field.Name + "\n";
+                    shown += "button " + field.Name + " " + button.file + "\n";
             }
         foreach (UISprite sprite in toolkits.SelectMany(t => t.sprites).Where(s => !s.hidden && !(s is UIButton)))
             shown += "sprite " + sprite.file + (sprite.animation == null ? "" : " playing " + sprite.animation) + "\n";
