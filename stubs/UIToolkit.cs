@@ -95,18 +95,12 @@ public enum UITextVerticalAlignMode { Top, Middle }
 public class UIText
 {
     private readonly UIToolkit manager;
-    public readonly string font, texture;
 
-    public UIText(UIToolkit manager, string font, string texture)
-    {
-        this.manager = manager;
-        this.font = font;
-        this.texture = texture;
-    }
+    public UIText(UIToolkit manager, string font, string texture) { this.manager = manager; }
 
     public UITextInstance addTextInstance(string text, float x, float y, float scale, int depth, Color color, UITextAlignMode alignMode, UITextVerticalAlignMode verticalAlignMode)
     {
-        UITextInstance instance = new UITextInstance { text = text, scale = scale, color = color };
+        UITextInstance instance = new UITextInstance { text = text };
         manager.texts.Add(instance);
         return instance;
     }
@@ -115,8 +109,6 @@ public class UIText
 public class UITextInstance : UIObject
 {
     public string text;
-    public float scale;
-    public Color color;
 
     public void clear() { text = ""; }
 }
