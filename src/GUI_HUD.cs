@@ -195,22 +195,21 @@ public class GUI_HUD
             retryGame = false;
             startGame = true;
             startScript.hitObstacle = false;
-            // Clearing midLevel here makes the check below take the full ResetLevel branch rather
-            // than ResetMidLevel.
+            // Clearing midLevel here makes the next crash restart from the start, not the old midpoint.
             startScript.midLevel = false;
             startScript.setMidPoint = false;
             startScript.midPointCount = 0;
             startScript.midShowTime = 0;
+            startScript.ResetLevel();
             startScript.gameStarted = true;
             startGame = false;
-            startScript.ResetLevel();
             retryContinue = false;
             OneStar.hidden = true;
             TwoStar.hidden = true;
             ThreeStar.hidden = true;
             finalScore.hidden = true;
         }
-        if (startScript.midLevel)
+        else if (startScript.midLevel)
         {
             startScript.ResetMidLevel();
             startGame = true;
@@ -260,11 +259,11 @@ public class GUI_HUD
 
         if (typing)
         {
-            if (keyboard.done)
+            if (keyboard != null && keyboard.done)
             {
                 NameBoxBtn.hidden = true;
                 nameText.hidden = true;
-                playerName = nameText.text;
+                playerName = keyboard.text;
                 PlayerPrefs.SetString("playerName", playerName);
                 PlayerPrefs.Save();
                 typing = false;

@@ -294,7 +294,8 @@ public class GameTests
             Assert.Contains("sprite " + star + "Star.png", shown);
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(shown, "Star.png"));
             Assert.Equal((10, 800), (PlayerPrefs.GetInt("Level"), PlayerPrefs.GetInt("showTime10")));
-            Play(host, "touch RestartBtn", "frames 1");
+            Assert.DoesNotContain("Hi, Ann", Play(host, "touch RestartBtn", "frames 1"));
+            Assert.True(run.gameStarted);
         }
         Play(host, "touch PlayBtn", "hit Finish", "frames 1", "touch PlayBtn", "frames 1");
         Assert.Equal("Scene11", Application.loadedLevelName);
