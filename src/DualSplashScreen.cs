@@ -31,18 +31,16 @@ public class DualSplashScreen
 
         // Offsets the inset by half the screen width, and on y below by minus half the screen
         // height.
-        var adder = loadTexture.pixelInset;
-        float count;
-		adder.x = count = xPos;
-		loadTexture.pixelInset = adder;
+        var inset = loadTexture.pixelInset;
+		inset.x = xPos;
+		loadTexture.pixelInset = inset;
 		
 	    //Y
 		int yPos = Screen.height / 2 * - 1; 
 
-        var adder2 = loadTexture.pixelInset;
-        float count2;
-        adder2.y = count2 = yPos;
-        loadTexture.pixelInset = adder2;
+        inset = loadTexture.pixelInset;
+        inset.y = yPos;
+        loadTexture.pixelInset = inset;
 		
 	}
 	
@@ -105,10 +103,9 @@ public class DualSplashScreen
 
 			
 		// Alpha is written every frame, after the state step above.
-		var adds = loadTexture.color;
-		float count2;
-		adds.a = count2 = textureAlpha; 
-		loadTexture.color = adds;
+		var color = loadTexture.color;
+		color.a = textureAlpha; 
+		loadTexture.color = color;
 	}
 	
 	public virtual void Main ()
