@@ -32,23 +32,22 @@ public class AccelerometerMover
         moveHorz = maneuverSpeed * Input.acceleration.x;
         moveVert = maneuverSpeed * Input.acceleration.y;
 
-        Vector3 _velocity = controller.velocity;
-        Vector3 xz = _velocity;
+        Vector3 xz = controller.velocity;
         xz.y = 0;
 
         Vector3 move = new Vector3(moveHorz, 0, moveVert);
         move.y = 0;
         move.Normalize();
 
-        Vector2 temp = new Vector2(Mathf.Abs(moveHorz), Mathf.Abs(moveVert));
+        Vector2 tiltSize = new Vector2(Mathf.Abs(moveHorz), Mathf.Abs(moveVert));
 
         if (startScript.gameStarted && startScript.endLevel == false && startScript.hitObstacle == false)
         {
             // The normalized direction is scaled by speed times the summed tilt sizes. With
             // moveHorz 4.5 and moveVert -3 that is 15 * 7.5 = 112.5. With no x tilt the move stays
             // a unit vector.
-            if(temp.x != 0 && Input.acceleration.y != 0)
-                move *= maneuverSpeed * (temp.y + temp.x);
+            if(tiltSize.x != 0 && Input.acceleration.y != 0)
+                move *= maneuverSpeed * (tiltSize.y + tiltSize.x);
             move += velocity;
             move += Physics.gravity * 2.5f;
             // This comes after gravity is added, so the whole displacement is scaled per second
@@ -76,37 +75,33 @@ public class AccelerometerMover
             {
                 if (this.transform.localRotation.y >= .01f)
                 {
-                    float rot = this.transform.localRotation.y - .01f;
-                    var adds = this.transform.localRotation;
-                    adds.y = rot;
-                    this.transform.localRotation = adds;
+                    var rotation = this.transform.localRotation;
+                    rotation.y -= .01f;
+                    this.transform.localRotation = rotation;
                 }
                 else if (this.transform.localRotation.y <= -.01f)
                 {
-                    float rot = this.transform.localRotation.y + .01f;
-                    var adds = this.transform.localRotation;
-                    adds.y = rot;
-                    this.transform.localRotation = adds;
+                    var rotation = this.transform.localRotation;
+                    rotation.y += .01f;
+                    this.transform.localRotation = rotation;
                 }
             }
             else if (moveHorz > 3)
             {
                 if (this.transform.localRotation.y <= .25f)
                 {
-                    float rot = this.transform.localRotation.y + .02f;
-                    var adds = this.transform.localRotation;
-                    adds.y = rot;
-                    this.transform.localRotation = adds;
+                    var rotation = this.transform.localRotation;
+                    rotation.y += .02f;
+                    this.transform.localRotation = rotation;
                 }
             }
             else if (moveHorz < -3)
             {
                 if (this.transform.localRotation.y >= -.25f)
                 {
-                    float rot = this.transform.localRotation.y - .02f;
-                    var adds = this.transform.localRotation;
-                    adds.y = rot;
-                    this.transform.localRotation = adds;
+                    var rotation = this.transform.localRotation;
+                    rotation.y -= .02f;
+                    this.transform.localRotation = rotation;
                 }
             }
 
