@@ -143,13 +143,13 @@ public IEnumerator showMessage(string message){
 		MessageBox.alphaTo(0.01f, 0f, Easing.Linear.easeIn);
 		MessageBox.hidden = false;
 		MessageTxt.hidden = false;
-		MessageTxt.text = ""+message;
+		MessageTxt.text = message;
 		MessageTxt.alphaTo(0.5f, 1f, Easing.Linear.easeIn);
 		MessageBox.alphaTo(0.5f, 1f, Easing.Linear.easeIn);
 		yield return new WaitForSeconds(2f);
 		MessageTxt.alphaTo(0.5f, 0f, Easing.Linear.easeIn);
 		MessageBox.alphaTo(0.5f, 0f, Easing.Linear.easeIn);
-		MessageTxt.text = ""+" ";
+		MessageTxt.text = " ";
 		MessageBox.hidden = true;
 		MessageTxt.hidden = true;
 }
@@ -556,7 +556,7 @@ public void Start () {
 	title.positionFromCenter(-0.43f,0);
 	
 	Loading = buttonUI.addSprite("Loading.png",0,0,0);	
-	UISpriteAnimation anim = Loading.addSpriteAnimation("anim",0.15f,new string[]{
+	Loading.addSpriteAnimation("anim",0.15f,new string[]{
 		"Loading.png",
 		"Loading01.png",
 		"Loading01.png",
@@ -923,22 +923,18 @@ public IEnumerator LoadScene (string scene){
 
 	if (PlayerPrefs.GetInt("Level") < 9){
 	 if (scene == "start"){
-		var sceneToLoad = Application.LoadLevelAsync("Scene0" + (PlayerPrefs.GetInt("Level") + 1));
-		yield return sceneToLoad;
+		yield return Application.LoadLevelAsync("Scene0" + (PlayerPrefs.GetInt("Level") + 1));
 		Debug.Log ("loading" + PlayerPrefs.GetInt("Level"));
 	 }else{
-		var sceneToLoadReg = Application.LoadLevelAsync(scene);
-		yield return sceneToLoadReg;
+		yield return Application.LoadLevelAsync(scene);
 		Debug.Log ("loading" + PlayerPrefs.GetInt("Level"));}
 	}
 	else{ 
 		if (scene == "start"){
-		var sceneToLoad2 = Application.LoadLevelAsync("Scene" + (PlayerPrefs.GetInt("Level") + 1));
-		yield return sceneToLoad2;
+		yield return Application.LoadLevelAsync("Scene" + (PlayerPrefs.GetInt("Level") + 1));
 		Debug.Log ("loading" + PlayerPrefs.GetInt("Level"));
 	  }else{
-		var sceneToLoadReg2 = Application.LoadLevelAsync(scene);
-		yield return sceneToLoadReg2;
+		yield return Application.LoadLevelAsync(scene);
 		Debug.Log ("loading" + PlayerPrefs.GetInt("Level"));}
 	}
 		
