@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The game's jobs, played through the example host as a player plays them.
+// What the game does, played through the example host as a player plays them.
 public class GameTests
 {
     private static Host Menu(params (string key, int value)[] prefs)
