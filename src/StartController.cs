@@ -66,7 +66,7 @@ public class StartController
             // The river is reached in "Level" and its best score kept under "showTime" + river, by the
             // same formula that GUI_HUD shows.
             int river = nextSceneToLoad - 1;
-            int score = (110 - showTime) * 10 + pointCount * 20 - (nextSceneToLoad - 1);
+            int score = (110 - showTime) * 10 + pointCount * 20 - river;
             if (river > PlayerPrefs.GetInt("Level"))
                 PlayerPrefs.SetInt("Level", river);
             if (score > PlayerPrefs.GetInt("showTime" + river))
